@@ -81,19 +81,23 @@ ReportTable::Row& ReportTable::row(int index)
     return rows[index];
 }
 
-ReportTableValue* ReportTable::getValue(int rowIndex, int columnIndex)
+std::unique_ptr<ReportTableValue>& ReportTable::cell(int rowIndex, int columnIndex)
 {
     checkIndex("column", columnIndex, getColumnCount(), false);
-    return row(rowIndex).values[columnIndex].get();
+    return row(rowIndex).values[columnIndex];
+}
+
+ReportTableValue* ReportTable::getValue(int rowIndex, int columnIndex)
+{
+    return cell(rowIndex, columnIndex).get();
 }
 
 void ReportTable::setValue(int rowIndex, int columnIndex, ReportTableValue* value)
 {
-    checkIndex("column", columnIndex, getColumnCount(), false);
-    std::unique_ptr<ReportTableValue>& cell = row(rowIndex).values[columnIndex];
-    if (cell.get() != value)
+    std::unique_ptr<ReportTableValue>& replaced = cell(rowIndex, columnIndex);
+    if (replaced.get() != value)
     {
-        cell.reset(value);
+        replaced.reset(value);
     }
 }
 

@@ -130,6 +130,8 @@ public:
     bool nameHasEncoding = false;
 
 private:
+    std::unique_ptr<ReportTableValue>& cell(int rowIndex, int columnIndex);
+
     std::vector<std::wstring> columns;
     std::vector<Row> rows;
 };
