@@ -1,6 +1,8 @@
 // Translation of report XML into HTML with libxslt.
 #include "ReportUtility.h"
 
+#include <cstdio>
+
 #include <libxml/parser.h>
 #include <libxslt/transform.h>
 #include <libxslt/xsltutils.h>
@@ -20,7 +22,10 @@ int ReportUtility::translateXmlToHtml(const std::wstring& xmlFilePath, const std
         status = 3;
         if (result)
         {
-            status = xsltSaveResultToFilename(toUtf8(htmlFilePath).c_str(), result, stylesheet, 0) < 0 ? 4 : 0;
+            // Opened here, so that an empty result still writes an (empty) HTML file.
+            FILE* html = std::fopen(toUtf8(htmlFilePath).c_str(), "wb");
+            int written = html ? xsltSaveResultToFile(html, result, stylesheet) : -1;
+            status = html && std::fclose(html) == 0 && written >= 0 ? 0 : 4;
             xmlFreeDoc(result);
         }
         xmlFreeDoc(document);

@@ -29,6 +29,13 @@ namespace Melmedex.ReportUtility.Interop.Tests
             string html = File.ReadAllText(Path.Combine(folder, "report.html"));
             Assert.Contains("<h1>Weekly</h1>", html);
             Assert.Contains("<p>Sales &amp; returns</p>", html);
+
+            // A result with nothing in it is still written, over the earlier HTML.
+            File.WriteAllText(Path.Combine(folder, "report.xml"), new Report("Empty").GenerateReportXml());
+            File.WriteAllText(Path.Combine(folder, "report.xsl"), Stylesheet.Replace("match=\"/Report\"", "match=\"/Report[ReportSection/*]\""));
+            Assert.Equal(0, utility.TranslateXmlToHtml(Path.Combine(folder, "report.xml"), Path.Combine(folder, "report.xsl"),
+                                                       Path.Combine(folder, "report.html")));
+            Assert.Equal("", File.ReadAllText(Path.Combine(folder, "report.html")));
             Directory.Delete(folder, true);
         }
 
