@@ -66,7 +66,7 @@ namespace Melmedex.ReportUtility.Interop
         {
             if (helper.errorOccured)
             {
-                throw new ReportException(Utils.GetReturnString(helper.resultMessage));
+                throw new ReportException(Utils.GetReturnString(helper.resultMessage, true));
             }
         }
 
