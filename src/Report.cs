@@ -181,9 +181,9 @@ namespace Melmedex.ReportUtility.Interop
         public static Report createReportFromFile(string path)
         {
             System.IntPtr nativeValue = Utils.GetStringPointerForParameter(path);
-            Report errorNotification = new Report(Report_UnManaged.REPORT_createReportFromFile(nativeValue));
+            Report report = new Report(Report_UnManaged.REPORT_createReportFromFile(nativeValue));
             Utils.FreeStringPointer(ref nativeValue);
-            return errorNotification;
+            return report;
         }
 
         /// <summary>

@@ -502,11 +502,11 @@ namespace Melmedex.ReportUtility.Interop
 
             [DllImport("ReportUtility.dll",
                 EntryPoint = "REPORTTABLE_getValue", CharSet = CharSet.Unicode)]
-            public static extern IntPtr REPORTTABLE_getValue(IntPtr ReportTable, Int32 rowIndex, Int32 columIndex, [In, Out] ref ExceptionHelper result);
+            public static extern IntPtr REPORTTABLE_getValue(IntPtr ReportTable, Int32 rowIndex, Int32 columnIndex, [In, Out] ref ExceptionHelper result);
 
             [DllImport("ReportUtility.dll",
                 EntryPoint = "REPORTTABLE_setValue", CharSet = CharSet.Unicode)]
-            public static extern void REPORTTABLE_setValue(IntPtr ReportTable, Int32 rowIndex, Int32 columIndex, IntPtr ReportTableValue, [In, Out] ref ExceptionHelper result);
+            public static extern void REPORTTABLE_setValue(IntPtr ReportTable, Int32 rowIndex, Int32 columnIndex, IntPtr ReportTableValue, [In, Out] ref ExceptionHelper result);
 
             [DllImport("ReportUtility.dll",
                 EntryPoint = "REPORTTABLE_setRowId", CharSet = CharSet.Unicode)]
@@ -573,7 +573,7 @@ namespace Melmedex.ReportUtility.Interop
 
             [DllImport("ReportUtility.dll",
                 EntryPoint = "REPORTTABLE_setNameHasEncoding")]
-            public static extern void REPORTTABLE_setNameHasEncoding(IntPtr ReportTable, [MarshalAs(UnmanagedType.I1)] bool nameIsInnerHtml);
+            public static extern void REPORTTABLE_setNameHasEncoding(IntPtr ReportTable, [MarshalAs(UnmanagedType.I1)] bool nameHasEncoding);
 #endregion
         }
 #endregion

@@ -15,9 +15,9 @@ namespace Melmedex.ReportUtility.Interop
         private IntPtr _unmanagedObject;
 
         // constructor to take a previously created unmanaged object
-        internal ReportTableValue(IntPtr unmmanagedObject)
+        internal ReportTableValue(IntPtr unmanagedObject)
         {
-            _unmanagedObject = unmmanagedObject;
+            _unmanagedObject = unmanagedObject;
         }
         /// <summary>
         /// constructor for report table value item - cell of the report table
@@ -228,10 +228,10 @@ namespace Melmedex.ReportUtility.Interop
             
             [ DllImport( "ReportUtility.dll" )]
             [ return: MarshalAs(UnmanagedType.I1)]
-            public static extern bool REPORTTABLEVALUE_getIsPreformatted( IntPtr ReportTable );
+            public static extern bool REPORTTABLEVALUE_getIsPreformatted( IntPtr ReportTableValue );
 
             [ DllImport( "ReportUtility.dll" )]
-            public static extern void REPORTTABLEVALUE_setIsPreformatted( IntPtr ReportTable, [MarshalAs(UnmanagedType.I1)]bool isPreformattedValue );
+            public static extern void REPORTTABLEVALUE_setIsPreformatted( IntPtr ReportTableValue, [MarshalAs(UnmanagedType.I1)]bool isPreformattedValue );
 
             [ DllImport( "ReportUtility.dll", CharSet = CharSet.Unicode )]
             public static extern void REPORTTABLEVALUE_setForegroundColor( IntPtr ReportTableValue , IntPtr color); 
@@ -241,10 +241,10 @@ namespace Melmedex.ReportUtility.Interop
 
             [ DllImport( "ReportUtility.dll" )]
             [ return: MarshalAs(UnmanagedType.I1)]
-            public static extern bool REPORTTABLEVALUE_getIsInnerHtml( IntPtr ReportTable );
+            public static extern bool REPORTTABLEVALUE_getIsInnerHtml( IntPtr ReportTableValue );
 
             [ DllImport( "ReportUtility.dll" )]
-            public static extern void REPORTTABLEVALUE_setIsInnerHtml( IntPtr ReportTable, [MarshalAs(UnmanagedType.I1)]bool isInnerHtml );
+            public static extern void REPORTTABLEVALUE_setIsInnerHtml( IntPtr ReportTableValue, [MarshalAs(UnmanagedType.I1)]bool isInnerHtml );
         }
 
     }

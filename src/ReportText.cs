@@ -111,10 +111,10 @@ namespace Melmedex.ReportUtility.Interop
             
             [DllImport("ReportUtility.dll")]
             [return: MarshalAs(UnmanagedType.I1)]
-            public static extern bool REPORTTEXT_getIsPreformatted(IntPtr ReportTable);
+            public static extern bool REPORTTEXT_getIsPreformatted(IntPtr ReportText);
 
             [DllImport("ReportUtility.dll")]
-            public static extern void REPORTTEXT_setIsPreformatted(IntPtr ReportTable, [MarshalAs(UnmanagedType.I1)] bool isPreformattedValue);
+            public static extern void REPORTTEXT_setIsPreformatted(IntPtr ReportText, [MarshalAs(UnmanagedType.I1)] bool isPreformattedValue);
 
             [DllImport("ReportUtility.dll", CharSet = CharSet.Unicode)]
             public static extern void REPORTTEXT_generateReportXml(IntPtr ReportText , [In, Out] ref ResultString result );
@@ -124,10 +124,10 @@ namespace Melmedex.ReportUtility.Interop
 
             [DllImport("ReportUtility.dll")]
             [return: MarshalAs(UnmanagedType.I1)]
-            public static extern bool REPORTTEXT_getIsInnerHtml(IntPtr ReportTable);
+            public static extern bool REPORTTEXT_getIsInnerHtml(IntPtr ReportText);
 
             [DllImport("ReportUtility.dll")]
-            public static extern void REPORTTEXT_setIsInnerHtml(IntPtr ReportTable, [MarshalAs(UnmanagedType.I1)] bool isInnerHtml);
+            public static extern void REPORTTEXT_setIsInnerHtml(IntPtr ReportText, [MarshalAs(UnmanagedType.I1)] bool isInnerHtml);
 
         }
 
