@@ -127,11 +127,9 @@ namespace Melmedex.ReportUtility.Interop
         [Published]
         public string GetDate()
         {
-            string result = string.Empty;
             ResultString nativeValueResult = new ResultString();
             Report_UnManaged.REPORT_getDate(_reportObject, ref nativeValueResult);
-            result = Utils.GetReturnString(nativeValueResult, true);
-            return result;
+            return Utils.GetReturnString(nativeValueResult, true);
         }
 
         /// <summary>
@@ -141,11 +139,9 @@ namespace Melmedex.ReportUtility.Interop
         [Published]
         public string GetTime()
         {
-            string result = string.Empty;
             ResultString nativeValueResult = new ResultString();
             Report_UnManaged.REPORT_getTime(_reportObject, ref nativeValueResult);
-            result = Utils.GetReturnString(nativeValueResult, true);
-            return result;
+            return Utils.GetReturnString(nativeValueResult, true);
         }
 
         /// <summary>
@@ -155,11 +151,9 @@ namespace Melmedex.ReportUtility.Interop
         [Published]
         public string GetFilePath()
         {
-            string result = string.Empty;
             ResultString nativeValueResult = new ResultString();
             Report_UnManaged.REPORT_getFilePath(_reportObject, ref nativeValueResult);
-            result = Utils.GetReturnString(nativeValueResult, true);
-            return result;
+            return Utils.GetReturnString(nativeValueResult, true);
         }
 
         /// <summary>
@@ -193,11 +187,9 @@ namespace Melmedex.ReportUtility.Interop
         [Published]
         public string GenerateReportXml()
         {
-            string nativeValueRetVal = string.Empty;
             ResultString nativeValueResult = new ResultString();
             Report_UnManaged.REPORT_generateReportXml(_reportObject, ref nativeValueResult);
-            nativeValueRetVal = Utils.GetReturnString(nativeValueResult, true);
-            return nativeValueRetVal;
+            return Utils.GetReturnString(nativeValueResult, true);
         }
 
         /// <summary>

@@ -70,11 +70,9 @@ namespace Melmedex.ReportUtility.Interop
         [Published]
         public string GetSourceLocation()
         {
-            string retVal = string.Empty;
             ResultString nativeValueResult = new ResultString();
             ReportImage_UnManaged.REPORTIMAGE_getSourceLocation(_unmanagedObject, ref nativeValueResult);
-            retVal = Utils.GetReturnString(nativeValueResult, true);
-            return retVal;
+            return Utils.GetReturnString(nativeValueResult, true);
         }
 
         /// <summary>
@@ -95,11 +93,9 @@ namespace Melmedex.ReportUtility.Interop
         /// <returns></returns>
         public override string generateReportXml()
         {
-            string nativeValueRetVal = string.Empty;
             ResultString nativeValueResult = new ResultString();
             ReportImage_UnManaged.REPORTIMAGE_generateReportXml(_unmanagedObject, ref nativeValueResult);
-            nativeValueRetVal = Utils.GetReturnString(nativeValueResult, true);
-            return nativeValueRetVal;
+            return Utils.GetReturnString(nativeValueResult, true);
         }
 
         /// <summary>

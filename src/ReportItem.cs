@@ -77,11 +77,9 @@ namespace Melmedex.ReportUtility.Interop
         [Published]
         public string GetName()
         {
-            string retVal = string.Empty;
             ResultString nativeValueResult = new ResultString();
             ReportItem_UnManaged.REPORTITEM_getName(_unmanagedObject, ref nativeValueResult);
-            retVal = Utils.GetReturnString(nativeValueResult, true);
-            return retVal;
+            return Utils.GetReturnString(nativeValueResult, true);
         }
         /// <summary>
         /// Sets the name.
@@ -102,11 +100,9 @@ namespace Melmedex.ReportUtility.Interop
         [Published]
         public string GetAnchorId()
         {
-            string retVal = string.Empty;
             ResultString nativeValueResult = new ResultString();
             ReportItem_UnManaged.REPORTITEM_getAnchorId(_unmanagedObject, ref nativeValueResult);
-            retVal = Utils.GetReturnString(nativeValueResult, true);
-            return retVal;
+            return Utils.GetReturnString(nativeValueResult, true);
         }
         /// <summary>
         /// Sets the anchor id.
@@ -127,11 +123,9 @@ namespace Melmedex.ReportUtility.Interop
         [Published]
         public string GetId()
         {
-            string retVal = string.Empty;
             ResultString nativeValueResult = new ResultString();
             ReportItem_UnManaged.REPORTITEM_getId(_unmanagedObject, ref nativeValueResult);
-            retVal = Utils.GetReturnString(nativeValueResult, true);
-            return retVal;
+            return Utils.GetReturnString(nativeValueResult, true);
         }
         /// <summary>
         /// Sets the identifier.

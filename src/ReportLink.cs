@@ -70,11 +70,9 @@ namespace Melmedex.ReportUtility.Interop
         [Published]
         public string GetResourceLocation()
         {
-            string retVal = string.Empty;
             ResultString nativeValueResult = new ResultString();
             ReportLink_UnManaged.REPORTLINK_getResourceLocation(_unmanagedObject, ref nativeValueResult);
-            retVal = Utils.GetReturnString(nativeValueResult, true);
-            return retVal;
+            return Utils.GetReturnString(nativeValueResult, true);
         }
 
         /// <summary>
@@ -95,11 +93,9 @@ namespace Melmedex.ReportUtility.Interop
         /// <returns></returns>
         public override string generateReportXml()
         {
-            string nativeValueRetVal = string.Empty;
             ResultString nativeValueResult = new ResultString();
             ReportLink_UnManaged.REPORTLINK_generateReportXml(_unmanagedObject, ref nativeValueResult);
-            nativeValueRetVal = Utils.GetReturnString(nativeValueResult, true);
-            return nativeValueRetVal;
+            return Utils.GetReturnString(nativeValueResult, true);
         }
 
         /// <summary>

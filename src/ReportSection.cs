@@ -152,11 +152,9 @@ namespace Melmedex.ReportUtility.Interop
         /// <returns></returns>
         public override string generateReportXml()
         {
-            string nativeValueRetVal = string.Empty;
             ResultString nativeValueResult = new ResultString();
             ReportSection_UnManaged.REPORTSECTION_generateReportXml(_unmanagedObject, ref nativeValueResult);
-            nativeValueRetVal = Utils.GetReturnString(nativeValueResult, true);
-            return nativeValueRetVal;
+            return Utils.GetReturnString(nativeValueResult, true);
         }
 
         /// <summary>

@@ -103,7 +103,6 @@ namespace Melmedex.ReportUtility.Interop
             public static extern IntPtr CreateReportText(IntPtr name, IntPtr text);
 
             [DllImport("ReportUtility.dll", CharSet = CharSet.Unicode)]
-            [return: MarshalAs(UnmanagedType.LPStr)]
             public static extern void REPORTTEXT_getText(IntPtr ReportText, [In, Out] ref ResultString result);
 
             [DllImport("ReportUtility.dll", CharSet = CharSet.Unicode)]
