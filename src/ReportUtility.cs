@@ -92,7 +92,10 @@ namespace Melmedex.ReportUtility.Interop
         public static String GetReturnString(ResultString result, bool freeMemory)
         {
             string retString = GetReturnString(result);
-            FreeStringPointer(ref result.returnString);
+            if (freeMemory)
+            {
+                FreeStringPointer(ref result.returnString);
+            }
             return retString;
         }
 
